@@ -268,8 +268,8 @@ public class USAV_GameManager : MonoBehaviour
 		}
 		
 		if(matchinglist.Count > 0){
-			// Random.value can be 1.0, which would index one past the end of the list.
-			return matchinglist[(int)(UnityEngine.Random.value * matchinglist.Count)];
+			// Random.value can be 1.0, so the index is held to the last element.
+			return matchinglist[Math.Min((int)(UnityEngine.Random.value * matchinglist.Count), matchinglist.Count-1)];
 		}
 		
 		if(backup != null){

@@ -80,8 +80,8 @@ public class USAV_Ship : USAV_Component
 	
 	public USAV_Track getTrack()
 	{
-		USAV_Track tr = new USAV_Track(transform,this);
-		return tr;
+		track = new USAV_Track(transform,this);
+		return track;
 	}
 	
 	public float getShield()
