@@ -56,9 +56,9 @@ public static class USAV_Console
 			Input.release(arg);
 			return "";
 		case "axis":
-			string[] parts = arg.Split(' ');
-			if(parts.Length != 2 || !float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v)) break;
-			Input.setAxis(parts[0], v);
+			int space = arg.LastIndexOf(' ');
+			if(space < 0 || !float.TryParse(arg.Substring(space + 1), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v)) break;
+			Input.setAxis(arg.Substring(0, space), v);
 			return "";
 		case "screen":
 			return screen();
