@@ -10,6 +10,18 @@ public class USAV_CombatTests
 		return UnityEngine.Object.FindObjectsOfType<T>().Length;
 	}
 	
+	/// <summary>
+	/// Dog Fight with the player's fighter put some way behind an alien bomber, facing it.
+	/// </summary>
+	static USAV_Ship closeIn(float distance)
+	{
+		mission("Dog Fight", "Fighter");
+		USAV_Ship enemy = ships(eShipSide.ALIEN).First(s => s.shipType == eShipType.BOMBER);
+		player().transform.position = enemy.transform.position - new Vector3(0f, 0f, distance);
+		player().transform.rotation = Quaternion.identity;
+		return enemy;
+	}
+	
 	[Fact]
 	public void throttleDrivesTheEnginesAndTheSticksTurnTheShip()
 	{
@@ -71,11 +83,7 @@ public class USAV_CombatTests
 	[Fact]
 	public void bulletsWearDownAnEnemyUntilItBlowsUpAndTheEffectsFade()
 	{
-		mission("Dog Fight", "Fighter");
-		USAV_Ship me = player();
-		USAV_Ship enemy = ships(eShipSide.ALIEN).First(s => s.shipType == eShipType.BOMBER);
-		me.transform.position = enemy.transform.position - new Vector3(0f, 0f, 4f);
-		me.transform.rotation = Quaternion.identity;
+		USAV_Ship enemy = closeIn(4f);
 		
 		run("press Fire", "frames 20");
 		Assert.True(enemy.getShield() < 200f);
@@ -117,10 +125,8 @@ public class USAV_CombatTests
 	[Fact]
 	public void rammingAnEnemyHurtsBothForAsLongAsTheyTouch()
 	{
-		mission("Dog Fight", "Fighter");
+		USAV_Ship enemy = closeIn(1f);
 		USAV_Ship me = player();
-		USAV_Ship enemy = ships(eShipSide.ALIEN).First(s => s.shipType == eShipType.BOMBER);
-		me.transform.position = enemy.transform.position - new Vector3(0f, 0f, 1f);
 		me.rigidbody.velocity = new Vector3(0f, 0f, 5f);
 		
 		int hurt = 0;

@@ -118,6 +118,7 @@ namespace UnityEngine
 				if(go.transform.parent == null && !go.kept) destroyNow(go);
 			}
 			loadedLevelName = levels[index].Key;
+			GUI.drawn = new List<string>();
 			toAwake = new List<MonoBehaviour>();
 			levels[index].Value();
 			List<MonoBehaviour> built = toAwake;
