@@ -168,6 +168,9 @@ public class USAV_CombatTests
 			Assert.InRange(x, limitX.x - 0.01f, limitX.y + 0.01f);
 		}
 		Assert.True(aiming > turrets.Length/2);
+		USAV_Track held = turrets.OfType<USAV_GattlingTurret>().First(t => t.target != null).target;
+		hit(held.shipController, 1e6f);
+		Assert.True(ReferenceEquals(held.trackTransform, null) && ReferenceEquals(held.shipController, null));
 		
 		run("frames 1500");
 		Assert.True(USAV_GameManager.instance.numAliveHumanShips < 15);
