@@ -94,7 +94,7 @@ namespace UnityEngine
 		}
 		
 		/// <summary>
-		/// The live, active objects holding a T.
+		/// The live, active objects holding a T; the host reads the screen through it.
 		/// </summary>
 		public static T[] FindObjectsOfType<T>() where T : Component
 		{
