@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using UnityEngine;
 
@@ -75,8 +76,9 @@ public static class USAV_Console
 	}
 	
 	/// <summary>
-	/// What the screen shows now: the level, the last frame's GUI, the HUD, the music, then the ships
-	/// (the player's marked *) and the bullets and effects in flight.
+	/// What the screen shows now: the level, the last frame's GUI, the HUD, the music, the view, the
+	/// player's sounds, the lights and the planet, then the ships (the player's marked *) and the
+	/// bullets and effects in flight.
 	/// </summary>
 	public static string screen()
 	{
@@ -95,7 +97,42 @@ public static class USAV_Console
 		{
 			if(jukebox.audio.isPlaying) s.AppendLine("music: " + jukebox.audio.clip.name);
 		}
-		foreach(USAV_Ship ship in UnityEngine.Object.FindObjectsOfType<USAV_Ship>())
+		if(Camera.main != null)
+		{
+			Transform view = Camera.main.transform;
+			s.AppendLine("view: at " + view.position + " looking " + view.forward + " up " + view.up);
+		}
+		USAV_Ship[] ships = UnityEngine.Object.FindObjectsOfType<USAV_Ship>();
+		foreach(USAV_Ship ship in ships)
+		{
+			if(ship.GetComponent<USAV_PlayerController>() == null) continue;
+			string sounds = "";
+			foreach(AudioSource sound in ship.gameObject.GetComponentsInChildren<AudioSource>())
+			{
+				if(sound.isPlaying) sounds += string.Format(CultureInfo.InvariantCulture, "{0}{1} volume {2:0.00} pitch {3:0.00}", sounds == "" ? " " : ", ", sound.clip.name, sound.volume, sound.pitch);
+			}
+			s.AppendLine("sounds:" + sounds);
+		}
+		USAV_WingLight[] wingLights = UnityEngine.Object.FindObjectsOfType<USAV_WingLight>();
+		if(wingLights.Length > 0)
+		{
+			int lit = 0, flashes = 0;
+			foreach(USAV_WingLight wingLight in wingLights) if(wingLight.light.enabled) lit++;
+			foreach(USAV_MuzzleController muzzle in UnityEngine.Object.FindObjectsOfType<USAV_MuzzleController>()) if(muzzle.renderer.enabled) flashes++;
+			s.AppendLine("lights: " + lit + " of " + wingLights.Length + " wing lights lit, " + flashes + " muzzle flashes lit");
+		}
+		foreach(USAV_CelestialMotion planet in UnityEngine.Object.FindObjectsOfType<USAV_CelestialMotion>())
+		{
+			s.Append("planet: turned " + planet.transform.rotation.eulerAngles);
+			foreach(USAV_CloudsUVAnimation clouds in planet.gameObject.GetComponentsInChildren<USAV_CloudsUVAnimation>())
+			{
+				float phase;
+				clouds.renderer.material.floats.TryGetValue("_CloudsAnim", out phase);
+				s.AppendFormat(CultureInfo.InvariantCulture, ", clouds at {0:0.000}", phase);
+			}
+			s.AppendLine();
+		}
+		foreach(USAV_Ship ship in ships)
 		{
 			float shield = 0f;
 			foreach(USAV_Shield part in ship.gameObject.GetComponentsInChildren<USAV_Shield>()) shield += part.shp_c;

@@ -96,7 +96,7 @@ namespace UnityEngine
 	public class GUITexture : Behaviour
 	{
 		public Rect pixelInset;
-		public Color color;
+		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 	}
 	
 	public class GUIText : Behaviour
