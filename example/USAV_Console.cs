@@ -102,12 +102,10 @@ public static class USAV_Console
 			Transform view = Camera.main.transform;
 			s.AppendLine("view: at " + view.position + " looking " + view.forward + " up " + view.up);
 		}
-		USAV_Ship[] ships = UnityEngine.Object.FindObjectsOfType<USAV_Ship>();
-		foreach(USAV_Ship ship in ships)
+		foreach(USAV_PlayerController player in UnityEngine.Object.FindObjectsOfType<USAV_PlayerController>())
 		{
-			if(ship.GetComponent<USAV_PlayerController>() == null) continue;
 			string sounds = "";
-			foreach(AudioSource sound in ship.gameObject.GetComponentsInChildren<AudioSource>())
+			foreach(AudioSource sound in player.gameObject.GetComponentsInChildren<AudioSource>())
 			{
 				if(sound.isPlaying) sounds += string.Format(CultureInfo.InvariantCulture, "{0}{1} volume {2:0.00} pitch {3:0.00}", sounds == "" ? " " : ", ", sound.clip.name, sound.volume, sound.pitch);
 			}
@@ -132,7 +130,7 @@ public static class USAV_Console
 			}
 			s.AppendLine();
 		}
-		foreach(USAV_Ship ship in ships)
+		foreach(USAV_Ship ship in UnityEngine.Object.FindObjectsOfType<USAV_Ship>())
 		{
 			float shield = 0f;
 			foreach(USAV_Shield part in ship.gameObject.GetComponentsInChildren<USAV_Shield>()) shield += part.shp_c;

@@ -62,10 +62,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach(GameObject go in Application.objects)
+				foreach(Camera c in FindObjectsOfType<Camera>())
 				{
-					Camera c = go.active ? go.GetComponent<Camera>() : null;
-					if(c != null && c.enabled) return c;
+					if(c.enabled) return c;
 				}
 				return null;
 			}
