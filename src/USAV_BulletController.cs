@@ -7,6 +7,7 @@ public class USAV_BulletController : MonoBehaviour
 	public float lifeTime = 5.0f;
 	public float bulletSpeed = 100.0f;
 	public float bulletDamage = 1.0f;
+	private bool hasHit = false;
 	
 	void FixedUpdate ()
 	{		
@@ -45,11 +46,14 @@ public class USAV_BulletController : MonoBehaviour
 			contact.otherCollider.transform.parent.gameObject.SendMessage("takeDamage", hitInfo, SendMessageOptions.DontRequireReceiver);
 		}
 		// The bullet is destroyed on any contact, whatever layer it struck.
+		hasHit = true;
 		Destroy(this.gameObject);
 	}
 
 	void OnCollisionExit(Collision collision)
 	{
+		// The hit was dealt on entry; separating from the same collider deals none.
+		if(hasHit) return;
 		ContactPoint contact = collision.contacts[0];
 		if(contact.otherCollider.gameObject.layer == 8)
 		{

@@ -53,9 +53,10 @@ public class USAV_CameraOrbit : MonoBehaviour
 			}
 		}
 		else if(Input.GetButtonUp("Freelook")) {
-			// The release frame resets the local rotation to zero, returning the camera to the
-			// ship's forward view.
+			// The release frame resets the local rotation and the stored pitch to zero, returning the
+			// camera to the ship's forward view.
 			transform.localEulerAngles = new Vector3(0.0f, 0f, 0f);
+			rotationY = 0F;
 		}
 	}
 }

@@ -13,6 +13,6 @@ public class USAV_CelestialMotion : MonoBehaviour
 	void Update () 
 	{
 		// Scaled by deltaTime, so the spin rate does not depend on frame rate.
-		transform.Rotate(transform.up * speed * Time.deltaTime);
+		transform.Rotate(Vector3.up * speed * Time.deltaTime);
 	}
 }

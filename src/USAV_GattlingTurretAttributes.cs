@@ -13,7 +13,7 @@ public class USAV_GattlingTurretAttributes : USAV_WeaponAttributes
 	public Vector2 constraintX;
     
 
-	public USAV_GattlingTurretAttributes(float _hp, float _rot, float _period, float _accuracy, Vector2 _constraintX, Vector2 _constraintY, eExplosionType _explosionType, eCompType compType = eCompType.GUN_GATTLING_S) : base(_hp, _period, compType, _explosionType)
+	public USAV_GattlingTurretAttributes(float _hp, float _rot, float _period, float _accuracy, Vector2 _constraintX, Vector2 _constraintY, eExplosionType _explosionType, eCompType compType = eCompType.GUN_GATTLING_T) : base(_hp, _period, compType, _explosionType)
 	{
 		rot = _rot;
         accuracy = _accuracy;

@@ -9,9 +9,9 @@ public class USAV_LaserTurretAttributes : USAV_WeaponAttributes
     
 
 	/// <summary>
-	/// Defaults to the small gattling type unless a component type is given.
+	/// Defaults to the laser turret type unless a component type is given.
 	/// </summary>
-	public USAV_LaserTurretAttributes(float _hp, float _period, float _accuracy, Vector2 _constraintX, Vector2 _constraintY, eExplosionType _explosionType, eCompType compType = eCompType.GUN_GATTLING_S) : base(_hp, _period, compType, _explosionType)
+	public USAV_LaserTurretAttributes(float _hp, float _period, float _accuracy, Vector2 _constraintX, Vector2 _constraintY, eExplosionType _explosionType, eCompType compType = eCompType.GUN_LASER_T) : base(_hp, _period, compType, _explosionType)
 	{
         accuracy = _accuracy;
         constraintX = _constraintX;

@@ -14,7 +14,7 @@ public class USAV_MainMenuScript : MonoBehaviour {
 	public float buttonHeight = 0.1f;
 	public float buttonGap = 0.2f;
 	public float menuLocX = 0.05f;
-	public float menuLocY = 0.85f;
+	public float menuLocY = 0.0f;
 	
 	void OnGUI(){
 		int width = (int)(Screen.width * buttonWidth);

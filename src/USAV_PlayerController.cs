@@ -50,6 +50,7 @@ public class USAV_PlayerController : MonoBehaviour
 
 	void LateUpdate()
 	{
+		if (shipScript == null) return;
 		// The first reading of shield and health is taken as the maximum, so the ship must start
 		// at full values.
 		if(!maxComputed)

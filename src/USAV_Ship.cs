@@ -65,8 +65,8 @@ public class USAV_Ship : USAV_Component
 				
 		if(viableTargets.Count>0)
 		{
-			// Count-1 means the last listed part is only picked when it is the only one.
-			return viableTargets[(int)(UnityEngine.Random.value * (viableTargets.Count-1))].transform;
+			// Random.value can be 1.0, so the index is held to the last part.
+			return viableTargets[Math.Min((int)(UnityEngine.Random.value * viableTargets.Count), viableTargets.Count-1)].transform;
 		}
       		
 		// With no parts left the turret aims at the hull.

@@ -168,6 +168,9 @@ public class USAV_CombatTests
 			Assert.InRange(x, limitX.x - 0.01f, limitX.y + 0.01f);
 		}
 		Assert.True(aiming > turrets.Length/2);
+		USAV_Ship battleship = ships(eShipSide.ALIEN).First(s => s.shipType == eShipType.BATTLESHIP);
+		Transform[] picks = Enumerable.Range(0, 100).Select(i => battleship.getTurretTarget()).ToArray();
+		Assert.All(battleship.gameObject.GetComponentsInChildren<USAV_Shield>(), shield => Assert.Contains(shield.transform, picks));
 		USAV_Track held = turrets.OfType<USAV_GattlingTurret>().First(t => t.target != null).target;
 		hit(held.shipController, 1e6f);
 		Assert.True(ReferenceEquals(held.trackTransform, null) && ReferenceEquals(held.shipController, null));

@@ -197,6 +197,8 @@ namespace UnityEngine
 		
 		public static bool Button(Rect position, string text)
 		{
+			// A button past the screen's right or bottom edge is neither seen nor clicked.
+			if(position.x >= Screen.width || position.y >= Screen.height) return false;
 			drawing.Add("button: " + text);
 			return text == click;
 		}
