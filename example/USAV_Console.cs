@@ -58,7 +58,7 @@ public static class USAV_Console
 			return "";
 		case "axis":
 			int space = arg.LastIndexOf(' ');
-			if(space < 0 || !float.TryParse(arg.Substring(space + 1), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v)) break;
+			if(space < 0 || !float.TryParse(arg.Substring(space + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out v)) break;
 			Input.setAxis(arg.Substring(0, space), v);
 			return "";
 		case "screen":
