@@ -89,8 +89,7 @@ public class USAV_Ship : USAV_Component
 		float sh_p = 0f;
 		foreach(USAV_Shield sh in shields)
 		{
-			// State value 0 counts as intact, as in the other loops.
-			if(sh.state == 0)
+			if(sh.state == eCompState.ACTIVE)
 			{
 				sh_p += sh.shp_c;
 			}
@@ -128,7 +127,7 @@ public class USAV_Ship : USAV_Component
 	{
 		foreach(USAV_Engine engine in engines)
 		{
-			if((int)engine.state == 0)
+			if(engine.state == eCompState.ACTIVE)
 			{
 				engine.setImpulse(_impulse);
 			}
@@ -139,7 +138,7 @@ public class USAV_Ship : USAV_Component
 	{
 		foreach(USAV_Weapon weapon in weapons)
 		{
-			if((int)weapon.state == 0)
+			if(weapon.state == eCompState.ACTIVE)
 			{
 				weapon.trigger();
 			}
@@ -150,7 +149,7 @@ public class USAV_Ship : USAV_Component
 	{
 		foreach(USAV_Weapon weapon in weapons)
 		{
-			if((int)weapon.state == 0)
+			if(weapon.state == eCompState.ACTIVE)
 			{
 				weapon.untrigger();
 			}
@@ -165,7 +164,7 @@ public class USAV_Ship : USAV_Component
 		float damageRemaining = info.damage;
 		foreach(USAV_Shield shield in shields)
 		{
-			if((int)shield.state == 0)
+			if(shield.state == eCompState.ACTIVE)
 			{
 				damageRemaining = shield.takeShieldDamage(damageRemaining);
 				// Stops early once fully absorbed so later shields take nothing.
