@@ -26,11 +26,11 @@ public class USAV_GUI : MonoBehaviour
 	void Start() {
 		// The HUD scripts are looked up in children at Start, so calls to setHealth and the others
 		// before then hit null references.
-		hp_s = (USAV_HealthIconScript) transform.GetComponentInChildren<USAV_HealthIconScript>();
-		hpl_s = (USAV_HealthLabelScript) transform.GetComponentInChildren<USAV_HealthLabelScript>();
-		sh_s = (USAV_ShieldIconScript) transform.GetComponentInChildren<USAV_ShieldIconScript>();
-		shl_s = (USAV_ShieldLabelScript) transform.GetComponentInChildren<USAV_ShieldLabelScript>();
-		sl_s = (USAV_SpeedLabelScript) transform.GetComponentInChildren<USAV_SpeedLabelScript>();
+		hp_s = transform.GetComponentInChildren<USAV_HealthIconScript>();
+		hpl_s = transform.GetComponentInChildren<USAV_HealthLabelScript>();
+		sh_s = transform.GetComponentInChildren<USAV_ShieldIconScript>();
+		shl_s = transform.GetComponentInChildren<USAV_ShieldLabelScript>();
+		sl_s = transform.GetComponentInChildren<USAV_SpeedLabelScript>();
 	}
 	
 	public void setShield(int value){

@@ -34,7 +34,7 @@ public class USAV_HealthIconScript : MonoBehaviour {
 		} else {
 			// Below half, red stays 1 and green falls linearly: health 25 of 100 gives 127.5/255,
 			// so 0 health is pure red.
-			gt.color = new Color((float) 1.0f, (((float) (510*health))/((float) maxHealth))/255.0f, 0.0f);
+			gt.color = new Color(1.0f, (((float) (510*health))/((float) maxHealth))/255.0f, 0.0f);
 		}
 	}
 	

@@ -34,7 +34,7 @@ public class USAV_HealthLabelScript : MonoBehaviour {
 			// half.
 			gt.material.color = new Color((255-(510*(health-(maxHealth/2)))/maxHealth)/255.0f, 1.0f, 0.0f);
 		} else {
-			gt.material.color = new Color((float) 1.0f, (((float) (510*health))/((float) maxHealth))/255.0f, 0.0f);
+			gt.material.color = new Color(1.0f, (((float) (510*health))/((float) maxHealth))/255.0f, 0.0f);
 		}
 	}
 

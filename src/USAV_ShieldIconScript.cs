@@ -27,7 +27,7 @@ public class USAV_ShieldIconScript : MonoBehaviour {
 			// Same ramp as the health icon: full shield is green, half is yellow, zero is red.
 			gt.color = new Color((255-(510*(shield-(maxShield/2)))/maxShield)/255.0f, 1.0f, 0.0f);
 		} else {
-			gt.color = new Color((float) 1.0f, (((float) (510*shield))/((float) maxShield))/255.0f, 0.0f);
+			gt.color = new Color(1.0f, (((float) (510*shield))/((float) maxShield))/255.0f, 0.0f);
 		}
 	}
 	

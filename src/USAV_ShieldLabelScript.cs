@@ -31,7 +31,7 @@ public class USAV_ShieldLabelScript : MonoBehaviour {
 		if(shield >= maxShield/2){
 			gt.material.color = new Color((255-(510*(shield-(maxShield/2)))/maxShield)/255.0f, 1.0f, 0.0f);
 		} else {
-			gt.material.color = new Color((float) 1.0f, (((float) (510*shield))/((float) maxShield))/255.0f, 0.0f);
+			gt.material.color = new Color(1.0f, (((float) (510*shield))/((float) maxShield))/255.0f, 0.0f);
 		}
 	}
 	

@@ -9,7 +9,7 @@ public class USAV_WingLight : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// A random start phase staggers blinking between lights that share the same duration.
-		lastTrigger = (float) (Random.value * duration);
+		lastTrigger = Random.value * duration;
 	}
 	
 	// Update is called once per frame
