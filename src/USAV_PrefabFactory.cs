@@ -45,7 +45,7 @@ public class USAV_PrefabFactory : MonoBehaviour {
 	public void instantiateExplosion(Vector3 pos, eExplosionType explosionType) {
 		// The enum value is used as a direct index into explosions, so the inspector array order
 		// must match eExplosionType; an index past the end throws.
-		GameObject fx = (GameObject)Instantiate(explosions[(int)explosionType], pos, Quaternion.identity);
+		Instantiate(explosions[(int)explosionType], pos, Quaternion.identity);
 	}
 	
 	/// <summary>
@@ -72,7 +72,7 @@ public class USAV_PrefabFactory : MonoBehaviour {
 		
 		// The enum value is used as a direct index, so the order of the fx array in the inspector
 		// must match eFxType; a value past the array length throws.
-		GameObject fx = (GameObject)Instantiate(this.fx[(int)fxType], pos, Quaternion.LookRotation(y,x));
+		Instantiate(fx[(int)fxType], pos, Quaternion.LookRotation(y,x));
 	}
 	
 	/// <summary>
