@@ -292,9 +292,9 @@ public class USAV_PrefabFactory : MonoBehaviour {
 			
 			// The turret prefab must carry USAV_LaserTurret. Each weapon branch reads a specific
 			// subclass and stores it as USAV_Weapon.
-			USAV_Weapon gunLtur = gunLT.GetComponent<USAV_LaserTurret>();
+			USAV_Weapon laserTurret = gunLT.GetComponent<USAV_LaserTurret>();
 			
-			gunLtur.setAttributes(att);
+			laserTurret.setAttributes(att);
 			break;
 		case eCompType.GUN_LASER_S:
 		GameObject gunLS = (GameObject)Instantiate(laser_s, this.transform.position, Quaternion.identity);
@@ -304,9 +304,9 @@ public class USAV_PrefabFactory : MonoBehaviour {
 			gunLS.transform.localRotation = localOrientation;
 			gunLS.transform.localScale = localScale;
 			
-			USAV_Weapon gunLsur = gunLS.GetComponent<USAV_LaserGun>();
+			USAV_Weapon smallLaser = gunLS.GetComponent<USAV_LaserGun>();
 			
-			gunLsur.setAttributes(att);
+			smallLaser.setAttributes(att);
 			break;
 		case eCompType.GUN_LASER_M:
 		GameObject gunLM = (GameObject)Instantiate(laser_m, this.transform.position, Quaternion.identity);
@@ -318,9 +318,9 @@ public class USAV_PrefabFactory : MonoBehaviour {
 			
 			// The medium laser reads the same USAV_LaserGun component as the small laser. Only the
 			// prefab differs between them.
-			USAV_Weapon gunLmur = gunLM.GetComponent<USAV_LaserGun>();
+			USAV_Weapon mediumLaser = gunLM.GetComponent<USAV_LaserGun>();
 			
-			gunLmur.setAttributes(att);
+			mediumLaser.setAttributes(att);
 			break;
 		case eCompType.GUN_GATTLING_T:
 		GameObject gunGT = (GameObject)Instantiate(gattling_t, this.transform.position, Quaternion.identity);
@@ -330,9 +330,9 @@ public class USAV_PrefabFactory : MonoBehaviour {
 			gunGT.transform.localRotation = localOrientation;
 			gunGT.transform.localScale = localScale;
 			
-			USAV_Weapon gungtur = gunGT.GetComponent<USAV_GattlingTurret>();
+			USAV_Weapon gattlingTurret = gunGT.GetComponent<USAV_GattlingTurret>();
 			
-			gungtur.setAttributes(att);
+			gattlingTurret.setAttributes(att);
 			break;
 		case eCompType.GUN_GATTLING_S:
 		GameObject gunGS = (GameObject)Instantiate(gattling_s, this.transform.position, Quaternion.identity);
@@ -342,9 +342,9 @@ public class USAV_PrefabFactory : MonoBehaviour {
 			gunGS.transform.localRotation = localOrientation;
 			gunGS.transform.localScale = localScale;
 			
-			USAV_Weapon gungsur = gunGS.GetComponent<USAV_GattlingGun>();
+			USAV_Weapon smallGattling = gunGS.GetComponent<USAV_GattlingGun>();
 			
-			gungsur.setAttributes(att);
+			smallGattling.setAttributes(att);
 			break;
 		case eCompType.GUN_GATTLING_M:
 		GameObject gunGM = (GameObject)Instantiate(gattling_m, this.transform.position, Quaternion.identity);
@@ -356,9 +356,9 @@ public class USAV_PrefabFactory : MonoBehaviour {
 			
 			// The medium gatling likewise reads USAV_GattlingGun, the same component as the small
 			// gatling.
-			USAV_Weapon gungmur = gunGM.GetComponent<USAV_GattlingGun>();
+			USAV_Weapon mediumGattling = gunGM.GetComponent<USAV_GattlingGun>();
 			
-			gungmur.setAttributes(att);
+			mediumGattling.setAttributes(att);
 			break;
 		}
 		
