@@ -125,8 +125,7 @@ public class USAV_GattlingTurret : USAV_Weapon
 			// Aims where the target should be after t seconds at its current velocity.
 			targetPosition = targetComponent.position+targetVelocity*t;
 			targetDirection = transform.InverseTransformDirection((targetPosition-transform.position).normalized);
-			Quaternion rot = Quaternion.LookRotation(targetDirection);
-			Vector3 eulerAngles = rot.eulerAngles;
+			Vector3 eulerAngles = Quaternion.LookRotation(targetDirection).eulerAngles;
 			// Yaw is applied as a relative rotation by the turret-local angle to the aim point.
 			transform.Rotate(Vector3.up,eulerAngles.y);
 			// Pitch is set as the change from the pivot's current pitch, so the barrel ends at the

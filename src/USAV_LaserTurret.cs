@@ -113,8 +113,7 @@ public class USAV_LaserTurret : USAV_Weapon
 			float t = dist/(speed);
 			targetPosition = targetComponent.position+targetVelocity*t;
 			targetDirection = transform.InverseTransformDirection((targetPosition-transform.position).normalized);
-			Quaternion rot = Quaternion.LookRotation(targetDirection);
-			Vector3 eulerAngles = rot.eulerAngles;
+			Vector3 eulerAngles = Quaternion.LookRotation(targetDirection).eulerAngles;
 			transform.Rotate(Vector3.up,eulerAngles.y);
 			// Rotates by the difference from the current pitch to reach the wanted angle.
 			eulerAngles.x-=barrelPivot.transform.localRotation.eulerAngles.x;
